@@ -13,9 +13,8 @@ namespace CRMS.Models
 
         public Department GetDeptByID(String id)
         {
-            // Contains makes this a substring match; SingleOrDefault returns null when none match
-            // and throws when more than one does.
-            return storeDB.Departments.SingleOrDefault(d => d.DepartmentId.Contains(id));
+            // SingleOrDefault returns null when none match.
+            return storeDB.Departments.SingleOrDefault(d => d.DepartmentId == id);
         }
 
         public Department GetDeptByName(String name)

@@ -21,9 +21,7 @@ namespace CRMS.Models
         //按系号获得
         public IQueryable<Teacher> GetTeacherByDID(string did)
         {
-            // Contains is a substring match, so "1" also returns teachers whose department id is
-            // "10" or "21".
-            return storeDB.Teachers.Where(t => t.DepartmentId.Contains(did));
+            return storeDB.Teachers.Where(t => t.DepartmentId == did);
         }
         //---------------------------------------------------------------
         //按系名查找

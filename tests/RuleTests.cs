@@ -18,5 +18,14 @@ namespace CRMS.Tests
             Assert.Equal(new[] { 101, 102 }, rooms.getFreeClassRoom("B1", "1", "2").Select(f => f.ClassroomId));
             Assert.Equal(new[] { 201 }, rooms.getFreeClassRoom("B2", "1", "1").Select(f => f.ClassroomId));
         }
+
+        [Fact]
+        public void DepartmentIdLookupsMatchTheWholeId()
+        {
+            Database.New();
+
+            Assert.Equal(new[] { "t1", "t3" }, new TeacherRep().GetTeacherByDID("1").Select(t => t.TeacherId));
+            Assert.Equal("Mathematics", new DepartmentRep().GetDeptByID("1").DepartmentName);
+        }
     }
 }
