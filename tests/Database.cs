@@ -2,6 +2,7 @@ using System;
 using System.Data.Common;
 using System.IO;
 using CRMS.Properties;
+using CRMS.Stubs;
 using Xunit;
 
 // The connection string is one static setting, shared by every test.
@@ -30,9 +31,8 @@ INSERT INTO ToUseClassroom VALUES
         public static void New()
         {
             string connectionString = "Data Source=" + Path.Combine(Path.GetTempPath(), "crms-" + Guid.NewGuid().ToString("N") + ".sqlite");
-            using (DbConnection connection = DbProviderFactories.GetFactory("Mono.Data.Sqlite").CreateConnection())
+            using (DbConnection connection = new SqlServerStandInConnection(connectionString))
             {
-                connection.ConnectionString = connectionString;
                 connection.Open();
                 DbCommand command = connection.CreateCommand();
                 command.CommandText = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CRMSDB.sql")) + Rows;
