@@ -36,9 +36,10 @@ CREATE TABLE TeachingBuilding (
 );
 
 CREATE TABLE Classroom (
-    ClassroomId int NOT NULL PRIMARY KEY,
-    TeachingBuildingId varchar(20),
-    Floor varchar(10)
+    ClassroomId int NOT NULL,
+    TeachingBuildingId varchar(20) NOT NULL,
+    Floor varchar(10),
+    PRIMARY KEY (TeachingBuildingId, ClassroomId)
 );
 
 CREATE TABLE ToUseClassroom (

@@ -22,12 +22,12 @@ namespace CRMS.Models
 
        /// <summary>
        /// The booked-room subquery is not run on its own; Contains turns it into a subquery in the
-       /// single SQL statement. Bookings match on ClassroomId alone, whatever their building.
+       /// single SQL statement. Only bookings in the requested building count.
        /// </summary>
        public IQueryable<FreeClassRoom> getFreeClassRoom(string bID, string w, string p)
        {
            var obj = (from tuc in storeDB.ToUseClassrooms
-                      where tuc.Weekday == w && tuc.Period == p
+                      where tuc.Weekday == w && tuc.Period == p && tuc.TeachingBuildingId == bID
                       select tuc.ClassroomId);
           var classes= from c in storeDB.Classrooms
                               where !obj.Contains(c.ClassroomId)&&
@@ -102,7 +102,7 @@ namespace CRMS.Models
         {
             Classroom r = storeDB.Classrooms.SingleOrDefault(c => c.TeachingBuilding.TeachingBuildingName == bName&&
             c.ClassroomId == cID);
-            return new ClassroomInfo(r);
+            return r == null ? null : new ClassroomInfo(r);
         }
 
         public IQueryable<ToUseClassroom> getCRMByQuery(string bName, int cID, string p)

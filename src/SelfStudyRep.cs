@@ -19,7 +19,7 @@ namespace CRMS.Models
             // several UseStatus 48 rows appears once per row.
             var self = (from ct in crInfo
                         join tuc in storeDB.ToUseClassrooms on ct.cr.ClassroomId equals tuc.ClassroomId
-                        where tuc.UseStatus == 48
+                        where tuc.UseStatus == 48 && tuc.TeachingBuildingId == ct.cr.TeachingBuildingId
                         select new
                         {
                             ct.cr,
@@ -39,7 +39,7 @@ namespace CRMS.Models
                          select new { cr, tb };
             var self = (from ct in crInfo
                         join tuc in storeDB.ToUseClassrooms on ct.cr.ClassroomId equals tuc.ClassroomId
-                        where tuc.UseStatus == 48 && ct.tb.TeachingBuildingName == tbname && tuc.Period == period
+                        where tuc.UseStatus == 48 && tuc.TeachingBuildingId == ct.cr.TeachingBuildingId && ct.tb.TeachingBuildingName == tbname && tuc.Period == period
                         select new
                         {
                             ct.cr,

@@ -137,7 +137,7 @@ namespace CRMS.Models
 
         [Column(IsPrimaryKey = true)]
         public int ClassroomId { get; set; }
-        [Column]
+        [Column(IsPrimaryKey = true)]
         public string TeachingBuildingId { get; set; }
         [Column]
         public string Floor { get; set; }

@@ -114,6 +114,7 @@ namespace CRMS.Tests
             Assert.Empty(rooms.getCRMByQuery("South", 201, "1"));
             Assert.Equal("2", rooms.getClassroomByBIDAndCID("B1", 102).Floor);
             Assert.Null(rooms.getClassroomByBNameAndCID("South", 102));
+            Assert.Null(rooms.getCRMByBCID("South", 102));
 
             rooms.Delete(rooms.getClassroomByBNameAndCID("North", 102));
             rooms.Add(new Classroom { ClassroomId = 202, TeachingBuildingId = "B2", Floor = "2" });
@@ -155,6 +156,13 @@ namespace CRMS.Tests
             Assert.Equal(new object[] { "South", "1", 201, "2", "3" }, new object[] { room.TeachingBuildingName, room.Floor, room.ClassroomId, room.Weekday, room.Period });
             Assert.Equal(201, self.getSelfCRInfo("South", "3").Single().ClassroomId);
             Assert.Empty(self.getSelfCRInfo("South", "1"));
+
+            var rooms = new ClassRoomRep();
+            rooms.Add(new Classroom { ClassroomId = 201, TeachingBuildingId = "B1", Floor = "2" });
+            rooms.Save();
+            self = new SelfStudyRep();
+            Assert.Equal(new[] { "South" }, self.getAllSelfCRInfo().ToList().Select(r => r.TeachingBuildingName));
+            Assert.Empty(self.getSelfCRInfo("North", "3"));
         }
 
         [Fact]

@@ -41,6 +41,10 @@ namespace CRMS.Tests
             Assert.Equal(new[] { "North" }, free.Select(f => f.TeachingBuildingName));
             Assert.Equal(new[] { 101, 102 }, rooms.getFreeClassRoom("B1", "1", "2").ToList().Select(f => f.ClassroomId));
             Assert.Equal(new[] { 201 }, rooms.getFreeClassRoom("B2", "1", "1").ToList().Select(f => f.ClassroomId));
+
+            rooms.Add(new Classroom { ClassroomId = 201, TeachingBuildingId = "B1", Floor = "2" });
+            rooms.Save();
+            Assert.Equal(new[] { 101, 102, 201 }, rooms.getFreeClassRoom("B1", "2", "3").ToList().Select(f => f.ClassroomId));
         }
 
         [Fact]
