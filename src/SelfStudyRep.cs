@@ -16,10 +16,10 @@ namespace CRMS.Models
                          join tb in storeDB.TeachingBuildings on cr.TeachingBuildingId equals tb.TeachingBuildingId
                          select new { cr, tb };
             // Inner joins drop classrooms with no building or usage row, and a classroom with
-            // several UseStatus 48 rows appears once per row.
+            // several UseStatus '0' rows appears once per row.
             var self = (from ct in crInfo
                         join tuc in storeDB.ToUseClassrooms on ct.cr.ClassroomId equals tuc.ClassroomId
-                        where tuc.UseStatus == 48 && tuc.TeachingBuildingId == ct.cr.TeachingBuildingId
+                        where tuc.UseStatus == '0' && tuc.TeachingBuildingId == ct.cr.TeachingBuildingId
                         select new
                         {
                             ct.cr,
@@ -39,7 +39,7 @@ namespace CRMS.Models
                          select new { cr, tb };
             var self = (from ct in crInfo
                         join tuc in storeDB.ToUseClassrooms on ct.cr.ClassroomId equals tuc.ClassroomId
-                        where tuc.UseStatus == 48 && tuc.TeachingBuildingId == ct.cr.TeachingBuildingId && ct.tb.TeachingBuildingName == tbname && tuc.Period == period
+                        where tuc.UseStatus == '0' && tuc.TeachingBuildingId == ct.cr.TeachingBuildingId && ct.tb.TeachingBuildingName == tbname && tuc.Period == period
                         select new
                         {
                             ct.cr,

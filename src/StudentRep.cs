@@ -41,12 +41,12 @@ namespace CRMS.Models
         //查询学生是否要借教室
         public bool Prompt(string id)
         {
-            return storeDB.ToUseClassrooms.Any(p => p.UserId==id && p.UseStatus == 49);
+            return storeDB.ToUseClassrooms.Any(p => p.UserId==id && p.UseStatus == '1');
         }
         //查询教师是否通知学生
         public bool NotAgree()
         {
-            return storeDB.ToUseClassrooms.Any(n => n.UseStatus==48);
+            return storeDB.ToUseClassrooms.Any(n => n.UseStatus=='0');
         }
 
         //自定义搜索学生信息
