@@ -26,11 +26,11 @@ namespace CRMS.Models
        /// </summary>
        public IQueryable<FreeClassRoom> getFreeClassRoom(string bID, string w, string p)
        {
-           var obj = (from tuc in storeDB.ToUseClassrooms
+           var bookedRoomIds = (from tuc in storeDB.ToUseClassrooms
                       where tuc.Weekday == w && tuc.Period == p && tuc.TeachingBuildingId == bID
                       select tuc.ClassroomId);
           var classes= from c in storeDB.Classrooms
-                              where !obj.Contains(c.ClassroomId)&&
+                              where !bookedRoomIds.Contains(c.ClassroomId)&&
                               c.TeachingBuildingId == bID
                               select new FreeClassRoom(w,p,c.ClassroomId,c.TeachingBuilding.TeachingBuildingName);
            // Writes the generated SQL text, and only in Debug builds.
@@ -141,7 +141,7 @@ namespace CRMS.Models
         {
             // Sends all queued inserts and deletes, plus edits to tracked entities, in one
             // transaction by default.
-            storeDB.SubmitChanges(); ;
+            storeDB.SubmitChanges();
         }
     }
 }
