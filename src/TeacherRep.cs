@@ -61,17 +61,17 @@ namespace CRMS.Models
         }
         #region 数据变更
 
-        public void Add(Teacher obj)
+        public void Add(Teacher teacher)
         {
-            storeDB.Teachers.InsertOnSubmit(obj);
+            storeDB.Teachers.InsertOnSubmit(teacher);
         }
 
-        public void Delete(Teacher obj)
+        public void Delete(Teacher teacher)
         {
             // Course links are deleted with the teacher so that Save leaves no TeacherCourses rows
             // pointing at a removed teacher.
-            storeDB.TeacherCourses.DeleteAllOnSubmit(obj.TeacherCourses);
-            storeDB.Teachers.DeleteOnSubmit(obj);
+            storeDB.TeacherCourses.DeleteAllOnSubmit(teacher.TeacherCourses);
+            storeDB.Teachers.DeleteOnSubmit(teacher);
         }
 
         public void Save()
